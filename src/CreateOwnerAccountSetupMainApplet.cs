@@ -98,15 +98,15 @@ namespace Welririx.Billing
 
       if(l_oCreateSetup!=null)
       {
-        // Stays false unless a typed request type is found by LoadByID, so an empty or unknown
-        // type never calls Add.
+        // Stays false unless the request type is empty or a typed one is found by LoadByID, so an
+        // unknown type never calls Add.
         bool l_bDoSave=NullDefault.BoolDefault;
         
-        // An empty request type sets key 1 but leaves the save flag false, so nothing is added on
-        // this path.
+        // An empty request type is saved with key 1.
         if(l_oCreateSetup.InitialReadingRequestType.RequestType==NullDefault.StringDefault)
         {
           l_oCreateSetup.InitialReadingRequestType.RequestTypeKey=1;
+          l_bDoSave=true;
         }
         else
         {
